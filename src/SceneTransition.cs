@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum TransitionType {
-	FadeIn,
-	FadeOut
-}
-
 /// <summary>
 /// A full-screen fade where position runs from 0 to 1 at speed per second. FadeIn stops drawing
 /// once complete, while FadeOut keeps covering the screen at full alpha.

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// RoachSpawner's prefab type.
+/// </summary>
+public class Cockroach : MonoBehaviour {
+}
