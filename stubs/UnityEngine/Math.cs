@@ -3,10 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-	public struct Vector2
-	{
-		public	float	x, y;
-	}
+	public struct Vector2 {}
 
 	public struct Vector3
 	{
