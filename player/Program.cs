@@ -10,7 +10,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	public	const	float	frameTime = 1 / 30f;
+	const	float	frameTime = 1 / 30f;
 
 	static	readonly	(string name, int size, Action build)[]	levels = {
 		("Splash", 661774, Splash), ("Menu", 4000000, Menu), ("Instruction", 2000000, LoadingOnly),
@@ -38,8 +38,8 @@ public static class Program
 	public static void Boot(string first) {
 		Engine.Reset();
 		Application.levels.AddRange(levels);
-		Application.streamedBytes = levels.TakeWhile(level => level.name != first).Sum(level => level.size)
-								  + levels.First(level => level.name == first).size;
+		int firstIndex = Array.FindIndex(levels, level => level.name == first);
+		Application.streamedBytes = levels.Take(firstIndex + 1).Sum(level => level.size);
 		Engine.streamRate = 1000000;
 		Engine.Load(first);
 	}

@@ -44,11 +44,8 @@ namespace UnityEngine
 			}
 			foreach (string method in new[] { "FixedUpdate", "Update", "OnGUI" }) {
 				foreach (MonoBehaviour behaviour in behaviours) {
-					if (method == "OnGUI") {
-						// GUI state holds for one OnGUI call only.
-						GUI.color = new Color(1, 1, 1, 1);
-						GUI.skin = null;
-					}
+					// GUI colour holds for one OnGUI call only.
+					if (method == "OnGUI") GUI.color = new Color(1, 1, 1, 1);
 					if (!behaviour.destroyed) Call(behaviour, method);
 				}
 			}
