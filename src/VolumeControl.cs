@@ -18,14 +18,11 @@ public class VolumeControl : MonoBehaviour
 	}
 	
 	void Update() {
-		bool	changeVolume = true;
-
 		showVolumeTimer -= Time.deltaTime;
 		
 		// Change volume
 		if (Input.GetKeyDown(KeyCode.M)) {
-			// XOR with true toggles muted.
-			muted ^= changeVolume;
+			muted = !muted;
 			SetVolume();
 		}
 
