@@ -49,7 +49,7 @@ public class SceneManager : MonoBehaviour {
 				}
 			}
 			if (fading) {
-				SceneTransition transition = (SceneTransition)(GetComponent(typeof(SceneTransition)));
+				SceneTransition transition = (SceneTransition)GetComponent(typeof(SceneTransition));
 				// A missing SceneTransition skips the fade. LoadLevel keeps being called every
 				// frame until the scene changes.
 				if (transition == null || transition.completed) {
@@ -71,7 +71,7 @@ public class SceneManager : MonoBehaviour {
 	
 	void FadeOut() {
 		fading = true;
-		SceneTransition transition = (SceneTransition)(GetComponent(typeof(SceneTransition)));
+		SceneTransition transition = (SceneTransition)GetComponent(typeof(SceneTransition));
 		if (transition) {
 			transition.transitionType = TransitionType.FadeOut;
 			transition.speed = faderSpeed;

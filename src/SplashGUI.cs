@@ -21,7 +21,7 @@ public class SplashGUI : MonoBehaviour
 	}
 	
 	void Update() {
-		SceneTransition transition = (SceneTransition)(GetComponent(typeof(SceneTransition)));
+		SceneTransition transition = (SceneTransition)GetComponent(typeof(SceneTransition));
 		
 		splashTimer -= Time.deltaTime;
 		
