@@ -17,9 +17,8 @@ public class TitleGUI : MonoBehaviour {
 		// Layout uses a virtual height of 1000 units with the origin at screen centre, so y runs
 		// from -500 to 500 whatever the resolution.
 		float ratio = Screen.height / 1000.0f;
-		Matrix4x4 rescaleMatrix = Matrix4x4.TRS (new Vector3 (Screen.width/2f, Screen.height/2f, 0), 
+		GUI.matrix = Matrix4x4.TRS (new Vector3 (Screen.width/2f, Screen.height/2f, 0), 
 			Quaternion.identity, new Vector3 (ratio, ratio, 1));
-		GUI.matrix = rescaleMatrix;
 		
 		// Without a skin, the named styles below are missing and a message is logged every frame.
 		if (skin) {
