@@ -127,8 +127,8 @@ public class PlayerController : MonoBehaviour
 	    }
 	    
 	    // Restrict the player to th lovely apartment
-	    if (transform.position.x < -3.6f) transform.position = new Vector3(-3.6f, transform.position.y, transform.position.z);
 	    // Keeps the player inside a box of x in [-3.6, 3.6] and z in [-4.1, 4.1].
+	    if (transform.position.x < -3.6f) transform.position = new Vector3(-3.6f, transform.position.y, transform.position.z);
 	    if (transform.position.x > 3.6f) transform.position = new Vector3(3.6f, transform.position.y, transform.position.z);
 	    if (transform.position.z < -4.1f) transform.position = new Vector3(transform.position.x, transform.position.y, -4.1f);
 	    if (transform.position.z > 4.1f) transform.position = new Vector3(transform.position.x, transform.position.y, 4.1f);
@@ -278,12 +278,12 @@ public class PlayerController : MonoBehaviour
     void	TrashIt(Junk selectedJunk)
     {
         if (	CanTrash(selectedJunk)) {
-            // Adjust score and money
+            // The goal count drops only for the goal's junk type and only while the goal clock
+            // runs.
             if ( goalTimeRemaining > 0 && selectedJunk.junkType == goalJunkType) {
                 goalCountRemaining--;
             }
-            // The goal count drops only for the goal's junk type and only while the goal clock
-            // runs.
+            // Adjust score and money
             selectedJunk.GetRidOfIt(0);
             AudioSource.PlayClipAtPoint(trashSound, Vector3.zero, 0.5f);
             // The parameter shadows the field, so "this." is needed to clear the selection.
